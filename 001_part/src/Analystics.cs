@@ -1,0 +1,6 @@
+/// <summary>
+/// 数据统计器
+/// </summary>
+class Analystics
+{
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// 支付器
+/// </summary>
+class Payment {
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 日志上传器
+/// </summary>
+class __LogSender
+{
+
+}
