@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GMGSDK;
+
 
 /// <summary>
 /// Character-2 bundle panel: character 2, wing 3 and pet 3, sold together (sdkId 35) or separately

@@ -1,6 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GMGSDK;
+
 using CodeStage.AntiCheat.ObscuredTypes;
 
 

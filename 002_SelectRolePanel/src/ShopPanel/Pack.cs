@@ -3,7 +3,7 @@ using DG.Tweening;
 using DG.Tweening.Core;
 using UnityEngine.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GMGSDK;
+
 
 namespace ShopPanel {
     /// <summary>

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Button sound helper of the start screen.
+/// </summary>
+public class ButtonClick : MonoBehaviour
+{
+}
