@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's animation, sound, particles and the Android bridge. There is
 // no renderer, mixer or Java VM here: sounds and Java calls are printed, Java calls return
-// default values.
+// default values, or the answer a test put in AndroidJavaObject.answers.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
@@ -47,11 +48,16 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         private readonly string className;
+        public static readonly Dictionary<string, object> answers = new Dictionary<string, object>();
 
         public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
         public void CallStatic(string methodName, params object[] args) => Print(methodName, args);
-        public T CallStatic<T>(string methodName, params object[] args) { Print(methodName, args); return default(T); }
+        public T CallStatic<T>(string methodName, params object[] args)
+        {
+            Print(methodName, args);
+            return answers.TryGetValue(methodName, out object answer) ? (T)answer : default(T);
+        }
 
         public T GetStatic<T>(string fieldName) =>
             typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + fieldName) : default(T);
