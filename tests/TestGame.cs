@@ -41,7 +41,7 @@ public static class TestGame
     public static bool Shown(string path) => Host.Find(path).activeInHierarchy;
     public static string TextOf(string path) => Host.Find(path).GetComponent<UnityEngine.UI.Text>().text;
 
-    private static string Capture(Action action)
+    public static string Capture(Action action)
     {
         var writer = new StringWriter();
         TextWriter old = Console.Out;
