@@ -146,6 +146,7 @@ public static class Host
                 else target.SendMessage(a[2], a.Length > 3 ? line.Substring(line.IndexOf(a[2], StringComparison.Ordinal) + a[2].Length + 1) : null);
                 return 1;
             case "show":
+                if (go != null) Console.WriteLine("at " + go.transform.position);
                 foreach (GameObject root in go != null ? new[] { go } : Engine.SceneRoots) Show(root, PathOf(root.transform), 0);
                 return 0;
             default:
@@ -158,7 +159,7 @@ public static class Host
 
     private static string PathOf(Transform t) => t.parent == null ? t.gameObject.name : PathOf(t.parent) + "/" + t.gameObject.name;
 
-    /// <summary>What a player sees of an object: its text, toggle, a disabled button, a greyed hero, a sound's volume.</summary>
+    /// <summary>What a player sees of an object: its text, toggle, a disabled button, a greyed hero, the player's HP.</summary>
     private static string State(GameObject go)
     {
         var s = new List<string>();
@@ -170,6 +171,8 @@ public static class Host
         if (button != null && !button.enabled) s.Add("[disabled]");
         RoleWeaAndWing role = go.GetComponent<RoleWeaAndWing>();
         if (role != null && role.isBlack) s.Add("[grey]");
+        Player player = go.GetComponent<Player>();
+        if (player != null) s.Add("hp " + player.hp + "/" + player.maxHp + (player.isWin ? " [won]" : ""));
         return string.Join(" ", s);
     }
 
