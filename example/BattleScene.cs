@@ -9,11 +9,7 @@ public static class BattleScene
 
     public static void Build(ChannelType channel)
     {
-        Data data = Add<Data>("Data");
-        data.channelType = channel;
-        data.bgAudioSource = Add<AudioSource>("BgAudio", data.transform);
-        data.effectAudioSource = Add<AudioSource>("EffectAudio", data.transform);
-        data.speakAudioSource = Add<AudioSource>("SpeakAudio", data.transform);
+        Data data = AddData(channel);
         data.playerLayer = PlayerLayer;
         data.enemyLayerMask = 1 << EnemyLayer;
         data.triggerLayerMask = 1 << TriggerLayer;

@@ -68,6 +68,17 @@ public static class Host
         return panel;
     }
 
+    /// <summary>The Data object of every scene, with its music, effect and voice sources.</summary>
+    public static Data AddData(ChannelType channel)
+    {
+        Data data = Add<Data>("Data");
+        data.channelType = channel;
+        data.bgAudioSource = Add<AudioSource>("BgAudio", data.transform);
+        data.effectAudioSource = Add<AudioSource>("EffectAudio", data.transform);
+        data.speakAudioSource = Add<AudioSource>("SpeakAudio", data.transform);
+        return data;
+    }
+
     public static AudioClip Clip(string name) => new AudioClip { name = name };
 
     public static void OnDrag(GameObject go, Action<BaseEventData> beginDrag, Action<BaseEventData> drag) =>

@@ -9,11 +9,7 @@ public static class MainScene
 {
     public static void Build(ChannelType channel)
     {
-        Data data = Add<Data>("Data");
-        data.channelType = channel;
-        data.bgAudioSource = Add<AudioSource>("BgAudio", data.transform);
-        data.effectAudioSource = Add<AudioSource>("EffectAudio", data.transform);
-        data.speakAudioSource = Add<AudioSource>("SpeakAudio", data.transform);
+        AddData(channel);
         UiMgr ui = Add<UiMgr>("UiMgr");
 
         // The SDK object, addressed by the native side as "AldeniaSDKCallback".
