@@ -115,8 +115,9 @@ public static class Host
 
     private static int Execute(string[] a, string line)
     {
-        GameObject go = a.Length > 1 && a[0] != "send" && a[0] != "frame" && a[0] != "key" ? Find(a[1]) : null;
-        if (go == null && a.Length > 1 && a[0] != "send" && a[0] != "frame" && a[0] != "key")
+        bool hasPath = a.Length > 1 && a[0] != "send" && a[0] != "frame" && a[0] != "key";
+        GameObject go = hasPath ? Find(a[1]) : null;
+        if (hasPath && go == null)
         {
             Console.WriteLine("no object at " + a[1]);
             return 1;
@@ -158,7 +159,7 @@ public static class Host
                 return 1;
             case "show":
                 if (go != null) Console.WriteLine("at " + go.transform.position);
-                foreach (GameObject root in go != null ? new[] { go } : Engine.SceneRoots) Show(root, PathOf(root.transform), 0);
+                foreach (GameObject root in go != null ? new[] { go } : Engine.SceneRoots) Show(root, 0);
                 return 0;
             default:
                 Console.WriteLine("unknown command: " + a[0]);
@@ -187,11 +188,11 @@ public static class Host
         return string.Join(" ", s);
     }
 
-    private static void Show(GameObject go, string path, int depth)
+    private static void Show(GameObject go, int depth)
     {
         if (!go.activeInHierarchy) return;
         Console.WriteLine(new string(' ', depth * 2) + go.name + " " + State(go));
-        foreach (Transform child in go.transform) Show(child.gameObject, path + "/" + child.gameObject.name, depth + 1);
+        foreach (Transform child in go.transform) Show(child.gameObject, depth + 1);
     }
 
     private static Dictionary<string, string> Snapshot()

@@ -31,16 +31,7 @@ namespace DG.Tweening
         {
             if (!started) { started = true; Begin(); }
             elapsed = at;
-            if (loops < 0 || loops > 1)
-            {
-                int loop = duration <= 0 ? 0 : (int)(at / duration);
-                if (loops < 0 || loop < loops)
-                {
-                    Apply(Ease01(duration <= 0 ? 1 : at % duration / duration));
-                    return false;
-                }
-            }
-            bool done = at >= duration * Math.Max(loops, 1);
+            bool done = loops >= 0 && at >= duration * Math.Max(loops, 1);
             Apply(done || duration <= 0 ? 1 : Ease01(at % duration / duration));
             return done;
         }

@@ -14,7 +14,7 @@ namespace UnityEngine
     public static class Physics
     {
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) =>
-            Engine.SceneRoots.SelectMany(r => r.GetComponentsInChildren<Collider>(false))
+            Engine.All<Collider>()
                 .Where(c => c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.Touches(position, radius))
                 .ToArray();
     }
