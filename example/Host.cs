@@ -154,7 +154,8 @@ public static class Host
                 return a.Length > 1 ? int.Parse(a[1]) : 1;
             case "send":
                 GameObject target = Engine.SceneRoots.FirstOrDefault(g => g.name == a[1]);
-                if (target == null) Console.WriteLine("no object named " + a[1]);
+                if (a.Length > 2 && a[2] == "MissionOrders") Console.WriteLine("refused: missed orders come only from the billing SDK, which has none here");
+                else if (target == null) Console.WriteLine("no object named " + a[1]);
                 else target.SendMessage(a[2], a.Length > 3 ? line.Substring(line.IndexOf(a[2], StringComparison.Ordinal) + a[2].Length + 1) : null);
                 return 1;
             case "show":

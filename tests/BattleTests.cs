@@ -19,7 +19,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void HpPropHealsAThirdOfMaxHpNotPastMax()
+    public void HpPropHeals35PercentOfMaxHpNotPastMax()
     {
         LoadBattle();
         Run("move Player 0 0 20");

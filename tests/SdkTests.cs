@@ -133,6 +133,14 @@ public class SdkTests
     }
 
     [Fact]
+    public void TheStartRefusesMissedOrdersAndCreditsNothing()
+    {
+        Load();
+        Assert.Contains("refused: missed orders come only from the billing SDK", Send("MissionOrders", "{\"13\":2}"));
+        Assert.Equal(0, Data.self.saveDiamond);
+    }
+
+    [Fact]
     public void RewardedVideoPausesTimeAndMusicUntilTheRewardRuns()
     {
         Load();
