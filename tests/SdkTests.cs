@@ -221,6 +221,9 @@ public class SdkTests
         Assert.False(ran);
         Assert.Equal(42, "42".AStringToInt());
         Assert.Equal(7, 7.ADebug(" seen"));
+        Color color = new Color();
+        color.SetColor("a", 0.5f);
+        Assert.Equal(0.5f, color.a);
 
         Image image = new GameObject("image").AddComponent<Image>();
         image.SetSprite(new Sprite { size = new Vector2(400, 100) }, new Vector2(200, 200));

@@ -78,7 +78,7 @@ public class SelectRoleTests
         AssertShown(0);
         Run("drag " + Select + "Roles -150", "frame 6");
         AssertShown(2);
-        Run("drag " + Select + "Roles 90", "frame 6");
+        Assert.DoesNotContain("SpeakAudio", Run("drag " + Select + "Roles 90", "frame 6"));
         AssertShown(2);
     }
 

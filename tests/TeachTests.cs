@@ -73,6 +73,7 @@ public class TeachTests
         TeachPanel.SetCheckAndNextTeach(TeachPanel.TeachEnum.Start);
         TeachPanel.SetStartTeach(TeachPanel.TeachEnum.Start);
         Assert.Equal(0, TeachPanel.curStageI);
+        Assert.Equal(Find("Canvas/SelectRolePanel").transform, Find(Select + "WingBtn").transform.parent);
         TeachPanel.SetCheckAndNextTeach(TeachPanel.TeachEnum.Start);
         TeachPanel.SetCheckAndNextTeach(TeachPanel.TeachEnum.Start);
         Assert.False(TeachPanel.isTeaching || Shown("Canvas/TeachPanel"));

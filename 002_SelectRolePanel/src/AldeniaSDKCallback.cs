@@ -81,7 +81,7 @@ public class AldeniaSDKCallback : MonoBehaviour {
     {
         string[] s = str.Split('_');
         Order res = new Order();
-        if (s.Length <= 1)
+        if (s.Length <= 2)
             return null;
         res.one = int.Parse(s[0]);
         res.two = int.Parse(s[1]);

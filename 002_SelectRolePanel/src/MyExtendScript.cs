@@ -167,7 +167,7 @@ public static class MyExtendScript
     /// <param name="color">颜色</param>
     /// <param name="rgba">标识</param>
     /// <param name="value">设置值</param>
-    public static void SetColor(this Color color, string rgba, float value)
+    public static void SetColor(this ref Color color, string rgba, float value)
     {
         Color currentColor = color;
         switch (rgba)

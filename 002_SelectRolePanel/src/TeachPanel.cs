@@ -185,12 +185,13 @@ public class TeachPanel : MonoBehaviour
 
     public void SetStartTeach(TeachEnum teachEnum)
     {
-        // Restarting the tutorial that is already running goes back to stage 0. A request for a
-        // different tutorial while one runs is ignored.
+        // Restarting the tutorial that is already running hides its current stage and goes back
+        // to stage 0. A request for a different tutorial while one runs is ignored.
         if (this.isTeaching)
         {
             if (this.curTeachEnum == teachEnum)
             {
+                this.SetHideTeach(this.curTeachStages[this.curStageI]);
                 this.curStageI = 0;
             }
             else

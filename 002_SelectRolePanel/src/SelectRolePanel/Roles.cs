@@ -324,6 +324,7 @@ namespace SelectRolePanel
         public void SetDrag(BaseEventData baseEventData)
         {
             float NowPosX = 0;
+            int lastMidNum = MidNum;
             if (Application.platform == RuntimePlatform.Android)
             {
                 if (Input.touchCount == 1)
@@ -374,7 +375,11 @@ namespace SelectRolePanel
                 LastMousePositionX = Input.mousePosition.x;
             }
 
-            SetRoleAnimAndAudio();
+            // Only a drag that turned the carousel animates and voices the new hero.
+            if (MidNum != lastMidNum)
+            {
+                SetRoleAnimAndAudio();
+            }
         }
 
         /// <summary>

@@ -34,14 +34,15 @@ namespace SelectRolePanel
         void Awake()
         {
             thisRTF = GetComponent<RectTransform>();
-            // Multi-touch is off while this panel exists so the swipe code sees one touch;
-            // OnDisable turns it back on.
+            // Multi-touch is off while this panel is shown so the swipe code sees one touch;
+            // OnEnable turns it off again and OnDisable turns it back on.
             Input.multiTouchEnabled = false;
             Data.self.isInVipCoin = false;
         }
 
         void OnEnable()
         {
+            Input.multiTouchEnabled = false;
             UiMgr.self.isSpecialUser = PaymentSDK.getInstance.GetBwc();
             Data.self.isInVipCoin = false;
             Data.self.isInMainAttack = false;

@@ -133,7 +133,7 @@ namespace ShopPanel {
             if (Data.self.savePlayers[UiMgr.self.shopPanel.recommend.RecommendId[1]].level < 1) {
                 Data.self.savePlayers[UiMgr.self.shopPanel.recommend.RecommendId[1]].level = 1;
                 if (UiMgr.self.selectRolePanel.gameObject.activeSelf && ! UiMgr.self.teachPanel.isTeaching) {
-                    UiMgr.self.selectRolePanel.roles.ShowRole(1);
+                    UiMgr.self.selectRolePanel.roles.ShowRole(UiMgr.self.shopPanel.recommend.RecommendId[1]);
                 }
             }
             if (Data.self.savePetLevels[UiMgr.self.shopPanel.recommend.RecommendId[2]] < 1) {
@@ -154,9 +154,8 @@ namespace ShopPanel {
                 }
             }
             
-            // Achievements are shown for all three items even when some were already owned. The
-            // player achievement uses fixed id 1, not RecommendId[1].
-            UiMgr.self.achievePanel.SetShowAndAddAchieve(achieveType.Player,1,1);
+            // Achievements are shown for all three items even when some were already owned.
+            UiMgr.self.achievePanel.SetShowAndAddAchieve(achieveType.Player,1,UiMgr.self.shopPanel.recommend.RecommendId[1]);
             UiMgr.self.achievePanel.SetShowAndAddAchieve(achieveType.Wing, 1,  UiMgr.self.shopPanel.recommend.RecommendId[0]);
             UiMgr.self.achievePanel.SetShowAndAddAchieve(achieveType.Pet,1,  UiMgr.self.shopPanel.recommend.RecommendId[2]);
             UiMgr.self.achievePanel.SetHideAchieve();
