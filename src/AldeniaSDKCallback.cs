@@ -24,20 +24,20 @@ public class AldeniaSDKCallback : MonoBehaviour {
     public class Order
     {
         //	活动ID
-        public int one;
+        public int activityId;
         //	礼包ID
-        public int two;
+        public int giftId;
         //	首充礼包
-        public int three;
+        public int firstChargeGift;
         //显示的类型
-        public int four;
+        public int showType;
         public Order() { }
-        public Order(int one, int two, int three, int four)
+        public Order(int activityId, int giftId, int firstChargeGift, int showType)
         {
-            this.one = one;
-            this.two = two;
-            this.three = three;
-            this.four = four;
+            this.activityId = activityId;
+            this.giftId = giftId;
+            this.firstChargeGift = firstChargeGift;
+            this.showType = showType;
         }
     }
     public class giftDetail
@@ -83,16 +83,16 @@ public class AldeniaSDKCallback : MonoBehaviour {
         Order res = new Order();
         if (s.Length <= 2)
             return null;
-        res.one = int.Parse(s[0]);
-        res.two = int.Parse(s[1]);
-        res.three = int.Parse(s[2]);
+        res.activityId = int.Parse(s[0]);
+        res.giftId = int.Parse(s[1]);
+        res.firstChargeGift = int.Parse(s[2]);
         if (s.Length == 4)
         {
-            res.four = int.Parse(s[3]);
+            res.showType = int.Parse(s[3]);
         }
         else
         {
-            res.four = -1;
+            res.showType = -1;
         }
         return res;
     }
@@ -165,34 +165,34 @@ public class AldeniaSDKCallback : MonoBehaviour {
             return;
         }
         JsonData json = JsonMapper.ToObject(backStr);
-        JsonData city = json["param"];
-        UiMgr.self.isShowBannerPlayer1 = backStr.Contains("ShowBannerPlayer1") && city["ShowBannerPlayer1"].ToString() == "1";
-        UiMgr.self.isShowBannerPlayer2 = backStr.Contains("ShowBannerPlayer2") && city["ShowBannerPlayer2"].ToString() == "1";
-        UiMgr.self.isShowBannerPet = backStr.Contains("ShowBannerPet") && city["ShowBannerPet"].ToString() == "1";
-        UiMgr.self.isShowBannerVIP0 = backStr.Contains("ShowBannerVIP0") && city["ShowBannerVIP0"].ToString() == "1"; ;
+        JsonData param = json["param"];
+        UiMgr.self.isShowBannerPlayer1 = backStr.Contains("ShowBannerPlayer1") && param["ShowBannerPlayer1"].ToString() == "1";
+        UiMgr.self.isShowBannerPlayer2 = backStr.Contains("ShowBannerPlayer2") && param["ShowBannerPlayer2"].ToString() == "1";
+        UiMgr.self.isShowBannerPet = backStr.Contains("ShowBannerPet") && param["ShowBannerPet"].ToString() == "1";
+        UiMgr.self.isShowBannerVIP0 = backStr.Contains("ShowBannerVIP0") && param["ShowBannerVIP0"].ToString() == "1"; ;
 
 
         #region 专有的功能
         if (backStr.Contains("ShowGiftsbox"))
         {
             Debug.Log("Contains the gift config!!");
-            if (city["ShowGiftsbox"].ToString().Length != 0)
+            if (param["ShowGiftsbox"].ToString().Length != 0)
             {
-                Debug.Log("gift config is:" + city["ShowGiftsbox"].ToString());
-                showGifts = GetOrders(city["ShowGiftsbox"].ToString());
+                Debug.Log("gift config is:" + param["ShowGiftsbox"].ToString());
+                showGifts = GetOrders(param["ShowGiftsbox"].ToString());
                 Debug.Log("What is showGifts likes:" + showGifts.ToString());
             }
         }
         if (backStr.Contains("ShowBtUI"))
         {
-            if (city["ShowBtUI"].ToString() == null || city["ShowBtUI"].ToString() == string.Empty)
+            if (param["ShowBtUI"].ToString() == null || param["ShowBtUI"].ToString() == string.Empty)
             {
                 Debug.Log("Null,Null,Null" + Data.isStrictUI);
                 Data.isStrictUI = true;
             }
             else
             {
-                Data.isStrictUI = city["ShowBtUI"].ToString() == "1";
+                Data.isStrictUI = param["ShowBtUI"].ToString() == "1";
                 Debug.Log("has strictUI config!" + Data.isStrictUI);
                 this.oppoSpecialHandle();
             }
@@ -205,18 +205,18 @@ public class AldeniaSDKCallback : MonoBehaviour {
 
         if (backStr.Contains("DoubleGiftBox"))
         {
-            if (city["DoubleGiftBox"].ToString().Length != 0)
+            if (param["DoubleGiftBox"].ToString().Length != 0)
             {
-                UiMgr.self.DoubleGiftStr = city["DoubleGiftBox"].ToString();
+                UiMgr.self.DoubleGiftStr = param["DoubleGiftBox"].ToString();
             }
         }
 
         //枪锦囊数据 string格式  b_0_1 解析
         if (backStr.Contains("DeadGiftBox"))
         {
-            if (city["DeadGiftBox"].ToString().Length != 0)
+            if (param["DeadGiftBox"].ToString().Length != 0)
             {
-                DeadGiftBoxDataManager.Instances.GetArgs(city["DeadGiftBox"].ToString());
+                DeadGiftBoxDataManager.Instances.GetArgs(param["DeadGiftBox"].ToString());
             }
         }
 
@@ -224,11 +224,11 @@ public class AldeniaSDKCallback : MonoBehaviour {
         {
 
 
-            if (city["SpecialGiftBox"].ToString().Length != 0)
+            if (param["SpecialGiftBox"].ToString().Length != 0)
             {
-                for (int i = 0; i < city["SpecialGiftBox"].ToString().Split(',').Length; i++)
+                for (int i = 0; i < param["SpecialGiftBox"].ToString().Split(',').Length; i++)
                 {
-                    string[] str = city["SpecialGiftBox"].ToString().Split(',')[i].Split('_');
+                    string[] str = param["SpecialGiftBox"].ToString().Split(',')[i].Split('_');
                     giftDetail detail = new giftDetail();
                     detail.giftId = int.Parse(str[0]);
                     detail.panelId = int.Parse(str[1]);

@@ -17,7 +17,7 @@ public class SdkTests
         Packs("\"ShowBannerPlayer1\":\"1\",\"ShowBannerPet\":\"0\",\"ShowGiftsbox\":\"1_2_3_4,5_6_7,8\"");
         Assert.True(UiMgr.self.isShowBannerPlayer1 && !UiMgr.self.isShowBannerPet && !UiMgr.self.isShowBannerVIP0);
         List<AldeniaSDKCallback.Order> gifts = AldeniaSDKCallback.self.showGifts;
-        Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, -1 }, new[] { gifts[0].one, gifts[0].two, gifts[0].three, gifts[0].four, gifts[1].one, gifts[1].two, gifts[1].three, gifts[1].four });
+        Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7, -1 }, new[] { gifts[0].activityId, gifts[0].giftId, gifts[0].firstChargeGift, gifts[0].showType, gifts[1].activityId, gifts[1].giftId, gifts[1].firstChargeGift, gifts[1].showType });
         Run("frame 3");
         Assert.True(Shown("Canvas/GiftIcon") && UiMgr.self.isShowedGiftServerControl);
         Assert.Equal(pages + 1, UiMgr.self.UiPos.Count);
