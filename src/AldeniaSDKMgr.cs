@@ -42,11 +42,11 @@ public class AldeniaSDKMgr : MonoBehaviour
         return ((int)Data.self.channelType).ToString();
     }
 
-    public void showActivityPanel(int uiPos)
+    public void showActivityPanel(ActivityUiPos uiPos)
     {
         if (this.mJavaClass != null)
         {
-            this.mJavaClass.CallStatic("showActivityPanel", new object[1] { uiPos });
+            this.mJavaClass.CallStatic("showActivityPanel", new object[1] { (int)uiPos });
         }
     }
 }

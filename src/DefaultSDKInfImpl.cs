@@ -26,7 +26,6 @@ public class DefaultSDKInfImpl : MonoBehaviour
     private void AddPayItem(int chargeId, int count)
     {
         Debug.Log("chargeId:" + chargeId + "count:" + count);
-        int i;
         switch (chargeId)
         {
             case 11:
@@ -166,7 +165,7 @@ public class DefaultSDKInfImpl : MonoBehaviour
                 }
                 break;
             case 29:
-                for (i = 0; i < Data.self.savePetLevels.Length; i++)
+                for (int i = 0; i < Data.self.savePetLevels.Length; i++)
                 {
                     if (Data.self.savePetLevels[i] <= 0)
                     {

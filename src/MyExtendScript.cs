@@ -42,8 +42,7 @@ public static class MyExtendScript
     {
         // int.Parse throws on null, empty or non-numeric text, and on values outside the int
         // range.
-        int v = int.Parse(str);
-        return v;
+        return int.Parse(str);
     }
     /// <summary>
     /// 等比例的设置图片大小
@@ -77,8 +76,7 @@ public static class MyExtendScript
                     y = y * sizeDelta.Value.x / x;
                     x = sizeDelta.Value.x;
                 }
-                Vector2 vector2 = new Vector2(x, y);
-                image.rectTransform.sizeDelta = vector2;
+                image.rectTransform.sizeDelta = new Vector2(x, y);
             }
             else if (image.rectTransform.sizeDelta.x > sizeDelta.Value.x || image.rectTransform.sizeDelta.y > sizeDelta.Value.y)
             {
@@ -99,8 +97,7 @@ public static class MyExtendScript
                     x = x * sizeDelta.Value.y / y;
                     y = sizeDelta.Value.y;
                 }
-                Vector2 vector2 = new Vector2(x, y);
-                image.rectTransform.sizeDelta = vector2;
+                image.rectTransform.sizeDelta = new Vector2(x, y);
             }
         }
         return image;
@@ -169,25 +166,23 @@ public static class MyExtendScript
     /// <param name="value">设置值</param>
     public static void SetColor(this ref Color color, string rgba, float value)
     {
-        Color currentColor = color;
         switch (rgba)
         {
             case "r":
-                currentColor.r = value;
+                color.r = value;
                 break;
             case "g":
-                currentColor.g = value;
+                color.g = value;
                 break;
             case "b":
-                currentColor.b = value;
+                color.b = value;
                 break;
             case "a":
-                currentColor.a = value;
+                color.a = value;
                 break;
             default:
                 break;
         }
-        color = currentColor;
     }
     #endregion
     #region 删除线拓展方法
@@ -197,10 +192,8 @@ public static class MyExtendScript
     public static string SetDeletLine(this string str)
     {
         string s = string.Empty;
-        char c;
-        foreach (char item in str)
+        foreach (char c in str)
         {
-            c = item;
             // Appends a combining long stroke overlay after every character, so the text renders
             // struck through. The result is twice the input length.
             s = s + c + '̶';
@@ -242,12 +235,12 @@ public static class MyExtendScript
         // culture's decimal separator.
         string[] targetStrArray = str.Split(splitChar);
         int num = targetStrArray.Length;
-        float[] targetIntArray = new float[num];
+        float[] targetFloatArray = new float[num];
         for (int i = 0; i < num; i++)
         {
-            targetIntArray[i] = float.Parse(targetStrArray[i]);
+            targetFloatArray[i] = float.Parse(targetStrArray[i]);
         }
-        return targetIntArray;
+        return targetFloatArray;
     }
     #endregion
     #region 简化float转int的拓展方法
@@ -255,25 +248,25 @@ public static class MyExtendScript
     /// <summary>
     /// 简易float转int方法
     /// </summary>
-    /// <param name="intPut">floa待转换数值</param>
-    /// <param name="qzff">qzff=0直接截尾 qzff=1截尾后加一 qzff=2四舍五入 qzff=3Math.Round官方取整</param>
-    public static int FloatToInt(this float intPut, int qzff = 2)
+    /// <param name="input">floa待转换数值</param>
+    /// <param name="roundMode">roundMode=0直接截尾 roundMode=1截尾后加一 roundMode=2四舍五入 roundMode=3Math.Round官方取整</param>
+    public static int FloatToInt(this float input, int roundMode = 2)
     {
-        // An unknown qzff falls through the switch and returns 0.
+        // An unknown roundMode falls through the switch and returns 0.
         int result = 0;
-        switch (qzff)
+        switch (roundMode)
         {
             case 0:
-                result = (int)intPut;
+                result = (int)input;
                 break;
             case 1:
                 // This adds one even to whole numbers, so 3.0 gives 4.
-                result = (int)intPut + 1;
+                result = (int)input + 1;
                 break;
             case 2:
                 // For non-negative input, 2.5 gives 3 and 2.4 gives 2.
-                result = (int)intPut;
-                if (intPut - result >= 0.5f)
+                result = (int)input;
+                if (input - result >= 0.5f)
                 {
                     result++;
                 }
@@ -281,7 +274,7 @@ public static class MyExtendScript
             case 3:
                 // Mathf.RoundToInt rounds .5 to the even neighbour, so 2.5 gives 2, while mode 2
                 // gives 3.
-                result = Mathf.RoundToInt(intPut);
+                result = Mathf.RoundToInt(input);
                 break;
         }
         return result;
@@ -307,16 +300,16 @@ public static class MyExtendScript
     /// List列表转文本
     /// </summary>
     /// <param name="list">数值表</param>
-    /// <param name="opreatStr">拆分符号</param>
-    public static string ListToString(this List<int> list, char opreatStr)
+    /// <param name="splitChar">拆分符号</param>
+    public static string ListToString(this List<int> list, char splitChar)
     {
         string targetStr = string.Empty;
         for (int i = 0; i < list.Count; i++)
         {
-            targetStr += list[i] + opreatStr.ToString();
+            targetStr += list[i] + splitChar.ToString();
         }
         // Same format as ArrayToString. For {1,2,3} with '_' the result is "1_2_3".
-        targetStr = targetStr.TrimEnd(opreatStr);
+        targetStr = targetStr.TrimEnd(splitChar);
         return targetStr;
     }
 

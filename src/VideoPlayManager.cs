@@ -56,8 +56,7 @@ public class VideoPlayManager : MonoBehaviour
         Resources.UnloadUnusedAssets();
         if (Application.platform != RuntimePlatform.WindowsEditor)
         {
-            int index = position;
-            GMGSDK.ShowAdAndVideo(index, delegate (bool boo, PushType data, AdPlayResultCode code, int remainTime)
+            GMGSDK.ShowAdAndVideo(position, delegate (bool boo, PushType data, AdPlayResultCode code, int remainTime)
             {
                 // This callback also fires for non-video pushes. Those return early and leave time
                 // and audio as they are.

@@ -93,7 +93,7 @@ namespace SelectRolePanel
                     }
                 }
 
-                AldeniaSDKMgr.self.showActivityPanel(1); //记录进入选人界面
+                AldeniaSDKMgr.self.showActivityPanel(ActivityUiPos.slectRole); //记录进入选人界面
             }
             else if (Data.self.savePassChapterI < 0)
             {
@@ -109,15 +109,14 @@ namespace SelectRolePanel
         {
             for (int i = 0; i < UIPlayer.Length; i++)
             {
-                var temp = i;
                 // Destroys any earlier clone so repeated calls keep one model per slot.
-                if (RolesClones[temp])
-                    Destroy(RolesClones[temp].gameObject);
-                RolesClones[temp] = Instantiate(UiMgr.self.RolesPre[i]) as Transform;
-                RolesClones[temp].SetParent(UIPlayer[temp], false);
+                if (RolesClones[i])
+                    Destroy(RolesClones[i].gameObject);
+                RolesClones[i] = Instantiate(UiMgr.self.RolesPre[i]);
+                RolesClones[i].SetParent(UIPlayer[i], false);
                 // Applies the panel's render depth to the clone so it draws in step with this
                 // panel.
-                KV.UIDepth.UIDepthMgr.self.SetRendersDepth(this.gameObject, RolesClones[temp].gameObject);
+                KV.UIDepth.UIDepthMgr.self.SetRendersDepth(this.gameObject, RolesClones[i].gameObject);
             }
         }
 
@@ -277,8 +276,7 @@ namespace SelectRolePanel
         /// </summary>
         private void SetInitPos()
         {
-            int showPlayer = Data.self.curPlayerI;
-            switch (showPlayer)
+            switch (Data.self.curPlayerI)
             {
                 case 0:
                     Move(true, 0);
@@ -296,9 +294,7 @@ namespace SelectRolePanel
         {
             for (int i = 0; i < 3; i++)
             {
-                int temp = i;
-                bool boo = Num != temp;
-                UIPlayer[i].GetChild(1).GetComponent<RoleWeaAndWing>().ShowBlack(boo, IsCloneWeapon, IsCloneWing);
+                UIPlayer[i].GetChild(1).GetComponent<RoleWeaAndWing>().ShowBlack(Num != i, IsCloneWeapon, IsCloneWing);
             }
         }
 
@@ -335,9 +331,7 @@ namespace SelectRolePanel
                         return;
                     }
 
-                    var touch = Input.GetTouch(0);
-                    Vector2 vic2 = touch.position;
-                    NowPosX = vic2.x - LastMousePositionX;
+                    NowPosX = Input.GetTouch(0).position.x - LastMousePositionX;
                     print(NowPosX);
                     // A 100-pixel horizontal drag since the last reading triggers one rotation;
                     // the reference is reset after each frame, so slow drags under 100 per event

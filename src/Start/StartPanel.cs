@@ -25,7 +25,7 @@ namespace Start
 
         private void Awake()
         {
-            GMGSDK.Init((SDKCallback) null);
+            GMGSDK.Init(null);
             // The 360 login button is shown only on the _360 channel and only before a second
             // login has been saved; otherwise it stays hidden.
             if ((Data.self.channelType == ChannelType._360) && !Data.self.saveIsSecondLogin)
@@ -91,7 +91,7 @@ namespace Start
             UiMgr.self.UiPos.Add(LogUiPos.Start);
             // The back or exit action for this screen is SetExitGame, registered last so it sits
             // on top of the PanelAction list.
-            UiMgr.self.PanelAction.Add(new System.Action(this.SetExitGame));
+            UiMgr.self.PanelAction.Add(this.SetExitGame);
             DoubleGiftBoxManager.Instance.TryShow(GiftPushPageId.Main);
             StepLoggerManager.Instance.SendStep(1);
             UiMgr.self.ShowGift(true);
